@@ -11,7 +11,7 @@ sleep 3
 echo port=80000 >/dev/udp/localhost/8421
 echo port=8000 >/dev/udp/localhost/8421
 sleep 1
-grep -x port=8000 bin/config.txt
+test $(<bin/config.txt) = port=8000
 mono bin/cue.exe config &
 sleep 5
 xwininfo -root -tree | grep '"GPP Remote Server"'
