@@ -47,8 +47,8 @@ namespace GPP_Remote_Server
                     }
                 }
                 catch { }
-                ConfigListener tP = new ConfigListener();
-                tP.Init();
+                ConfigListener listener = new ConfigListener();
+                listener.Init();
             }
             else if (args[0] == "config")
             {
